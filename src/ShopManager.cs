@@ -417,12 +417,13 @@ public class ShopManager : MonoBehaviour, IStoreListener
     {
         SaveDataManager.singleton.saveData.totalDiamond -= DIAMOND_COST8;
         SaveDataManager.singleton.saveData.totalGold += GOLD_AMOUNT1;
-        RewardManager.singleton.SpawnSpendDiamondText(DIAMOND_COST6);
+        RewardManager.singleton.SpawnSpendDiamondText(DIAMOND_COST8);
 
         RewardObject reward = goldPool.SpawnUIObjectAndReturn(gold1Button.GetComponent<RectTransform>().anchoredPosition) as RewardObject;
         reward.Activate(GOLD_AMOUNT1, true);
 
         CheckEnoughDiamond();
+        CheckEnoughGold();
         SaveDataManager.singleton.SaveFile();
         onPurchaseConfirm -= BuyGold1;
         confirmTransaction.SetActive(false);
@@ -432,12 +433,13 @@ public class ShopManager : MonoBehaviour, IStoreListener
     {
         SaveDataManager.singleton.saveData.totalDiamond -= DIAMOND_COST20;
         SaveDataManager.singleton.saveData.totalGold += GOLD_AMOUNT2;
-        RewardManager.singleton.SpawnSpendDiamondText(DIAMOND_COST50);
+        RewardManager.singleton.SpawnSpendDiamondText(DIAMOND_COST20);
 
         RewardObject reward = goldPool.SpawnUIObjectAndReturn(gold2Button.GetComponent<RectTransform>().anchoredPosition) as RewardObject;
         reward.Activate(GOLD_AMOUNT2, true);
 
         CheckEnoughDiamond();
+        CheckEnoughGold();
         SaveDataManager.singleton.SaveFile();
         onPurchaseConfirm -= BuyGold2;
         confirmTransaction.SetActive(false);
@@ -447,12 +449,13 @@ public class ShopManager : MonoBehaviour, IStoreListener
     {
         SaveDataManager.singleton.saveData.totalDiamond -= DIAMOND_COST40;
         SaveDataManager.singleton.saveData.totalGold += GOLD_AMOUNT3;
-        RewardManager.singleton.SpawnSpendDiamondText(DIAMOND_COST450);
+        RewardManager.singleton.SpawnSpendDiamondText(DIAMOND_COST40);
 
         RewardObject reward = goldPool.SpawnUIObjectAndReturn(gold3Button.GetComponent<RectTransform>().anchoredPosition) as RewardObject;
         reward.Activate(GOLD_AMOUNT3, true);
 
         CheckEnoughDiamond();
+        CheckEnoughGold();
         SaveDataManager.singleton.SaveFile();
         onPurchaseConfirm -= BuyGold3;
         confirmTransaction.SetActive(false);

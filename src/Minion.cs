@@ -1,0 +1,11 @@
+[System.Serializable]
+public class Minion
+{
+    public string name;
+    public int totalPieces;
+
+    public Minion()
+    {
+
+    }
+}

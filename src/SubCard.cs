@@ -1,0 +1,10 @@
+[System.Serializable]
+public class SubCard
+{
+    public string name;
+
+    public SubCard()
+    {
+
+    }
+}
