@@ -145,6 +145,22 @@ public abstract class GameTest : IDisposable
         return ui;
     }
 
+    /// <summary>
+    /// The first live component of type T in the scene, as a scene reference would find it.
+    /// </summary>
+    protected static T Find<T>() where T : Component
+    {
+        foreach (GameObject gameObject in UnityHost.sceneObjects)
+        {
+            T component = gameObject.GetComponent<T>();
+            if (component != null)
+            {
+                return component;
+            }
+        }
+        throw new InvalidOperationException("No " + typeof(T).Name + " in the scene");
+    }
+
     private static T[] Array3<T>(Func<int, T> make)
     {
         return new[] { make(0), make(1), make(2) };
