@@ -1,6 +1,5 @@
 // Stand-in for Unity's Vector3: a 3D point or direction, with Distance and Slerp.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -67,11 +66,6 @@ namespace UnityEngine
             float wa = (float)(Math.Sin((1 - t) * angle) / sin);
             float wb = (float)(Math.Sin(t * angle) / sin);
             return (ua * wa + ub * wb) * (ma + (mb - ma) * t);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
         }
     }
 }
