@@ -145,7 +145,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void ManaStarFliesToThePlayerRestoresItsManaAndGoesInactive()
+    public void ManaStarFliesToThePlayerRestoresItsManaUpToTheMaximumAndGoesInactive()
     {
         BuildBattle(false);
         ManaStarBehaviour star = SceneBuilder.Add<ManaStarBehaviour>("Mana Star");
@@ -158,6 +158,10 @@ public class BattleTests : GameTest
         UnityHost.RunSeconds(1);
         Assert.False(star.gameObject.activeSelf);
         Assert.Equal(7, PlayerStat.instance.mana);
+
+        star.Activate(new Vector3(-4, 3, 0));
+        UnityHost.RunSeconds(1);
+        Assert.Equal(10, PlayerStat.instance.mana);
     }
 
     [Fact]
@@ -198,16 +202,6 @@ public class BattleTests : GameTest
         UIElementSpawner.singleton.SpawnTextWithSound(new Vector3(0, -2.5f, 0), 20, "+2", Color.white, gem);
         ShowsText(texts[0], 0, -210, "+2", Color.white);
         Assert.Same(gem, pool.GetComponent<AudioSource>().lastPlayed);
-    }
-
-    [Fact]
-    public void PlayerManaIsCappedAtItsMaximum()
-    {
-        PlayerStat player = SceneBuilder.Add<PlayerStat>("Player", "mana", 2);
-        player.StarRestoreMana(7);
-        Assert.Equal(9, player.mana);
-        player.StarRestoreMana(5);
-        Assert.Equal(10, player.mana);
     }
 
     private static void ShowsText(UIPoolObject text, float x, float y, string value, Color color)
