@@ -50,13 +50,26 @@ public abstract class GameTest : IDisposable
 
     protected static SaveData Save => SaveDataManager.singleton.saveData;
 
+    private static string SaveFile => Path.Combine(Application.persistentDataPath, "saveData.json");
+
     /// <summary>
-    /// The Home scene after its first second of frames, from a save with these totals.
+    /// The save as it stands in its file.
     /// </summary>
-    protected static void StartHome(int gold = 0, int soul = 0, int diamond = 0)
+    protected static SaveData Saved()
     {
-        File.WriteAllText(Path.Combine(Application.persistentDataPath, "saveData.json"),
-            JsonUtility.ToJson(new SaveData { totalGold = gold, totalSoul = soul, totalDiamond = diamond }));
+        return JsonUtility.FromJson<SaveData>(File.ReadAllText(SaveFile));
+    }
+
+    /// <summary>
+    /// The Home scene after its first second of frames, from a save with these totals and this
+    /// selected summoner.
+    /// </summary>
+    protected static void StartHome(int gold = 0, int soul = 0, int diamond = 0, int selectedSummoner = 0)
+    {
+        File.WriteAllText(SaveFile, JsonUtility.ToJson(new SaveData
+        {
+            totalGold = gold, totalSoul = soul, totalDiamond = diamond, selectedSummoner = selectedSummoner,
+        }));
         HomeScene.Build();
         UnityHost.RunSeconds(1);
     }

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -64,7 +63,7 @@ public class HomeTests : GameTest
     [Fact]
     public void MinionDetailShowsTheSelectedSummonersMinionAndEscapeClosesIt()
     {
-        StartHomeSelecting(1);
+        StartHome(selectedSummoner: 1);
         ViewMinionDetailButton view = Find<ViewMinionDetailButton>();
 
         view.ViewMinionDetail();
@@ -79,7 +78,7 @@ public class HomeTests : GameTest
     [Fact]
     public void SkillDetailShowsTheSelectedSummonersSkillAndEscapeClosesIt()
     {
-        StartHomeSelecting(2);
+        StartHome(selectedSummoner: 2);
         ViewSkillDetailButton view = Find<ViewSkillDetailButton>();
 
         view.ViewSkillDetail();
@@ -126,13 +125,5 @@ public class HomeTests : GameTest
         Assert.Equal("Cinder", SummonerManager.singleton.selectedSummoner.name);
         Assert.True(SummonerManager.singleton.summonerList[2].unlocked);
         Assert.False(SummonerManager.singleton.summonerList[1].unlocked);
-    }
-
-    private static void StartHomeSelecting(int summoner)
-    {
-        File.WriteAllText(Path.Combine(Application.persistentDataPath, "saveData.json"),
-            JsonUtility.ToJson(new SaveData { selectedSummoner = summoner }));
-        HomeScene.Build();
-        UnityHost.RunSeconds(1);
     }
 }

@@ -1,13 +1,11 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class LootTests : GameTest
 {
-    private static List<InventoryItem> SavedInventory =>
-        JsonUtility.FromJson<SaveData>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "saveData.json"))).itemInventory;
+    private static List<InventoryItem> SavedInventory => Saved().itemInventory;
 
     [Fact]
     public void DroppedLootGoesIntoTheNextInventorySlotAndIntoTheSave()

@@ -98,11 +98,6 @@ public class ShopTests : GameTest
         Assert.False(Get<Button>(shop, "chest3Button").interactable);
     }
 
-    private static SaveData Saved()
-    {
-        return JsonUtility.FromJson<SaveData>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "saveData.json")));
-    }
-
     // The texts of the pool objects of type T that are showing.
     private static string[] Shown<T>() where T : UIPoolObject
     {

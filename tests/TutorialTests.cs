@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using UnityEngine.Analytics;
 using UnityEngine.SceneManagement;
@@ -76,8 +75,7 @@ public class TutorialTests : GameTest
 
         HomeDisplayUI.Singleton.BtnSignIn();
         tutorial.EndTutorial();
-        string saved = File.ReadAllText(Path.Combine(Application.persistentDataPath, "saveData.json"));
-        Assert.False(JsonUtility.FromJson<SaveData>(saved).firstTime);
+        Assert.False(Saved().firstTime);
         Assert.Equal(100.0, Social.progress["Journey Begin!"]);
         UnityHost.RunSeconds(2.5f);
         Assert.True(tutorial != null);
