@@ -14,9 +14,8 @@ public class ManaStarBehaviour : MonoBehaviour
             return;
         }
 
-        // Translate defaults to local space, so direction is applied relative to the star's own
-        // rotation.
-        transform.Translate(direction * moveSpeed * Time.deltaTime);
+        // direction is in world space, so it is applied there, whatever the star's own rotation.
+        transform.Translate(direction * moveSpeed * Time.deltaTime, Space.World);
     }
 
     private void OnTriggerEnter(Collider collider)

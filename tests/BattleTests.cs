@@ -145,12 +145,13 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void ManaStarFliesToThePlayerRestoresItsManaUpToTheMaximumAndGoesInactive()
+    public void ManaStarFliesToThePlayerWhateverItsRotationRestoresItsManaUpToTheMaximumAndGoesInactive()
     {
         BuildBattle(false);
         ManaStarBehaviour star = SceneBuilder.Add<ManaStarBehaviour>("Mana Star");
         star.gameObject.AddComponent<Collider>().isTrigger = true;
         star.gameObject.SetActive(false);
+        star.transform.rotation = Quaternion.Euler(0, 0, 90);
         star.manaDrop = 5;
         UnityHost.RunFrame();
 
