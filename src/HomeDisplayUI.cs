@@ -31,7 +31,6 @@ public class HomeDisplayUI : MonoBehaviour
 
     void Start()
     {
-        bool trueBool = true;
         if (!SummonerUIManager.singleton.isTutorial)
         {
             //toggle sound
@@ -67,7 +66,7 @@ public class HomeDisplayUI : MonoBehaviour
 
         Invoke("DisplayUpdate", 0.1f);
 
-        if (TSGameServiceManager.singleton.playerConnected == trueBool)
+        if (TSGameServiceManager.singleton.playerConnected)
         {
             signInButton.interactable = false;
         }
@@ -120,8 +119,7 @@ public class HomeDisplayUI : MonoBehaviour
 
     public void BtnSignIn()
     {
-        bool trueBool = true;
-        if (TSGameServiceManager.singleton.playerConnected == trueBool)
+        if (TSGameServiceManager.singleton.playerConnected)
         {
             return;
         }
