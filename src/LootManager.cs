@@ -36,7 +36,7 @@ public class LootManager : MonoBehaviour
         int weightList = 0;
         for (int i = 0; i < templist.Count; i++)
         {
-            weightList = weightList + templist[i].weight; ;
+            weightList = weightList + templist[i].weight;
 
             if (dropper < weightList)
             {
@@ -68,7 +68,7 @@ public class LootManager : MonoBehaviour
         int weightList = 0;
         for (int i = 0; i < templist.Count; i++)
         {
-            weightList = weightList + templist[i].weight; ;
+            weightList = weightList + templist[i].weight;
 
             if (dropper < weightList)
             {
