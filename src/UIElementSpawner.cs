@@ -37,11 +37,11 @@ public class UIElementSpawner : MonoBehaviour
     public void SpawnText(Vector3 _position, string _value, Color _color)
     {
         // convert world position to viewport
-        Vector2 microPos = Camera.main.WorldToViewportPoint(_position);
+        Vector2 viewportPos = Camera.main.WorldToViewportPoint(_position);
 
         // convert viewport to position based on reference resolution
-        Vector2 convertedPosition = new Vector2(microPos.x * referenceResolution.x - referenceResolution.x * 0.5f,
-            microPos.y * referenceResolution.y - referenceResolution.y * 0.5f + txtPool.yPosOffset);
+        Vector2 convertedPosition = new Vector2(viewportPos.x * referenceResolution.x - referenceResolution.x * 0.5f,
+            viewportPos.y * referenceResolution.y - referenceResolution.y * 0.5f + txtPool.yPosOffset);
 
         // The cast gives null unless the pool spawns TextPoolObject instances, and SetValue would
         // then throw.
@@ -62,11 +62,11 @@ public class UIElementSpawner : MonoBehaviour
     public void SpawnTextWithSound(Vector3 _position, string _value, Color _color, AudioClip _sound)
     {
         // convert world position to viewport
-        Vector2 microPos = Camera.main.WorldToViewportPoint(_position);
+        Vector2 viewportPos = Camera.main.WorldToViewportPoint(_position);
 
         // convert viewport to position based on reference resolution
-        Vector2 convertedPosition = new Vector2(microPos.x * referenceResolution.x - referenceResolution.x * 0.5f,
-            microPos.y * referenceResolution.y - referenceResolution.y * 0.5f + txtPool.yPosOffset);
+        Vector2 convertedPosition = new Vector2(viewportPos.x * referenceResolution.x - referenceResolution.x * 0.5f,
+            viewportPos.y * referenceResolution.y - referenceResolution.y * 0.5f + txtPool.yPosOffset);
 
         TextPoolObject text = txtPool.SpawnUIObjectWithSoundAndReturn(convertedPosition, _sound) as TextPoolObject;
         text.SetValue(_value, _color);
@@ -78,11 +78,11 @@ public class UIElementSpawner : MonoBehaviour
     public void SpawnText(Vector3 _position, float yOffset, string _value, Color _color)
     {
         // convert world position to viewport
-        Vector2 microPos = Camera.main.WorldToViewportPoint(_position);
+        Vector2 viewportPos = Camera.main.WorldToViewportPoint(_position);
 
         // convert viewport to position based on reference resolution
-        Vector2 convertedPosition = new Vector2(microPos.x * referenceResolution.x - referenceResolution.x * 0.5f,
-            microPos.y * referenceResolution.y - referenceResolution.y * 0.5f + txtPool.yPosOffset);
+        Vector2 convertedPosition = new Vector2(viewportPos.x * referenceResolution.x - referenceResolution.x * 0.5f,
+            viewportPos.y * referenceResolution.y - referenceResolution.y * 0.5f + txtPool.yPosOffset);
 
         convertedPosition.y += yOffset;
 
@@ -93,11 +93,11 @@ public class UIElementSpawner : MonoBehaviour
     public void SpawnTextWithSound(Vector3 _position, float yOffset, string _value, Color _color, AudioClip _sound)
     {
         // convert world position to viewport
-        Vector2 microPos = Camera.main.WorldToViewportPoint(_position);
+        Vector2 viewportPos = Camera.main.WorldToViewportPoint(_position);
 
         // convert viewport to position based on reference resolution
-        Vector2 convertedPosition = new Vector2(microPos.x * referenceResolution.x - referenceResolution.x * 0.5f,
-            microPos.y * referenceResolution.y - referenceResolution.y * 0.5f + txtPool.yPosOffset);
+        Vector2 convertedPosition = new Vector2(viewportPos.x * referenceResolution.x - referenceResolution.x * 0.5f,
+            viewportPos.y * referenceResolution.y - referenceResolution.y * 0.5f + txtPool.yPosOffset);
 
         convertedPosition.y += yOffset;
 
