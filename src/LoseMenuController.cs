@@ -29,15 +29,16 @@ public class LoseMenuController : MonoBehaviour
     private void Start()
     {
         // The selected world and stage index directly into information, so it needs an entry for
-        // each world and stage. An empty bossSpeech gives dlg 0, and reading index 0 then throws.
-        int swrld, stg, dlg;
-        swrld = SelectedStage.instance.selectedWorld;
-        stg = SelectedStage.instance.selectedStage;
-        dlg = information[swrld].loseInformation[stg].bossSpeech.Length;
+        // each world and stage. An empty bossSpeech gives speechCount 0, and reading index 0 then
+        // throws.
+        int world, stage, speechCount;
+        world = SelectedStage.instance.selectedWorld;
+        stage = SelectedStage.instance.selectedStage;
+        speechCount = information[world].loseInformation[stage].bossSpeech.Length;
         bossPotrait.sprite = SelectedStage.instance.selectedBossPortrait;
-        // Int Random.Range excludes dlg, so any line can be picked and the index never passes the
-        // end.
-        bossSpeechText.text = information[swrld].loseInformation[stg].bossSpeech[UnityEngine.Random.Range(0, dlg)];
+        // Int Random.Range excludes speechCount, so any line can be picked and the index never
+        // passes the end.
+        bossSpeechText.text = information[world].loseInformation[stage].bossSpeech[UnityEngine.Random.Range(0, speechCount)];
         SummonerManager.singleton.DeselectSubSummoner();
     }
 
